@@ -1,0 +1,3 @@
+public class GlobalData {
+	public static bool isAmazon = false; //Android 版
+}
