@@ -256,25 +256,25 @@ public class InAppPayments : MonoBehaviour {
 			AndroidManager.GetInstance().CallJavaTile();
 			AndroidManager.GetInstance().Resulte = "STATE_COMPLETE_FAIL";
 		} else if(name == buy_coins_4) {
-			AndroidManager.GetInstance().CallJavaTile();
-			AndroidManager.GetInstance().Resulte = "STATE_COMPLETE_FAIL";
 			skuCode = "coins_4";
+			AndroidManager.GetInstance().CallJavaTile();
+			AndroidManager.GetInstance().Resulte = "STATE_COMPLETE_FAIL";
 		} else if(name == buy_coins_5) {
-			AndroidManager.GetInstance().CallJavaTile();
-			AndroidManager.GetInstance().Resulte = "STATE_COMPLETE_FAIL";
 			skuCode = "coins_5";
+			AndroidManager.GetInstance().CallJavaTile();
+			AndroidManager.GetInstance().Resulte = "STATE_COMPLETE_FAIL";
 		} else if(name == buy_coins_6) {
-			AndroidManager.GetInstance().CallJavaTile();
-			AndroidManager.GetInstance().Resulte = "STATE_COMPLETE_FAIL";
 			skuCode = "coins_6";
+			AndroidManager.GetInstance().CallJavaTile();
+			AndroidManager.GetInstance().Resulte = "STATE_COMPLETE_FAIL";
 		} else if(name == buy_coins_7) {
-			AndroidManager.GetInstance().CallJavaTile();
-			AndroidManager.GetInstance().Resulte = "STATE_COMPLETE_FAIL";
 			skuCode = "coins_7";
-		} else if(name == buy_coins_8) {
 			AndroidManager.GetInstance().CallJavaTile();
 			AndroidManager.GetInstance().Resulte = "STATE_COMPLETE_FAIL";
+		} else if(name == buy_coins_8) {
 			skuCode = "coins_8";
+			AndroidManager.GetInstance().CallJavaTile();
+			AndroidManager.GetInstance().Resulte = "STATE_COMPLETE_FAIL";
 		} else if(name == buy_coins_9) {
 			skuCode = "coins_9";
 			AndroidManager.GetInstance().CallJavaTile();
