@@ -19,7 +19,7 @@ public class InAppPayments : MonoBehaviour {
 	private static string LiBaoType = string.Empty;
 	public static bool is_enabled = false; //可否使用商店
 	private static string MyBuyCode = string.Empty;
-	Texture tex_level_complete;
+	Texture tex_buybutton;
 	Texture tex_backbutton;
 	Texture tex_background;
 	GUIStyle butstyle;
@@ -346,9 +346,9 @@ public class InAppPayments : MonoBehaviour {
 	}
 	
 	public static InAppProduct getInAppProduct(string productId) {
-		foreach( InAppProduct rk in ProductsList ) {
-			if(rk.name_id == productId) {
-				return rk;
+		foreach( InAppProduct product in ProductsList ) {
+			if(product.name_id == productId) {
+				return product;
 			}
 
 		}
@@ -362,9 +362,9 @@ public class InAppPayments : MonoBehaviour {
 	}
 	
 	//增加体力
-	public static void AddIntentsLeft(int intntes)
+	public static void AddIntentsLeft(int intents)
 	{
-		MainMenu.intents_left += intntes;
+		MainMenu.intents_left += intents;
 		PlayerPrefs.SetInt("intents_left", MainMenu.intents_left);
 		
 		MainMenu.intents_left_last_time = DateTime.Now.ToString("yyyy-MM-dd H:mm:ss");
@@ -522,7 +522,7 @@ public class InAppPayments : MonoBehaviour {
 					
 					
 					//购买
-					butstyle.normal.background = tex_level_complete as Texture2D;
+					butstyle.normal.background = tex_buybutton as Texture2D;
 					if(GUI.Button(rectBtns[i], string.Empty, butstyle)) {
 					
 					}
@@ -551,7 +551,7 @@ public class InAppPayments : MonoBehaviour {
 		retrieveInAppPrices();
 		restorePurchases();
 		butstyle = new GUIStyle();
-		tex_level_complete = Resources.Load("Buttons/shop_buy") as Texture;
+		tex_buybutton = Resources.Load("Buttons/shop_buy") as Texture;
 		tex_backbutton = Resources.Load("Buttons/back") as Texture;
 		tex_background = Resources.Load("Textures/blackBackGround") as Texture;
 		
