@@ -6,7 +6,7 @@ using Xunit;
 // The game keeps static state: tests run one at a time, and each sets what it reads.
 [assembly: CollectionBehavior(DisableTestParallelization = true)]
 
-// One short test a job of ../shared/PLAN.md, through InAppPayments as the engine and the Java side drive it.
+// One short test a job of the shop, through InAppPayments as the engine and the Java side drive it.
 public class InAppPaymentsTests {
 	const int OK = InAppPayments.STATE_COMPLETE_OK;
 	const string CANCEL = "STATE_COMPLETE_CANCEL|true";
